@@ -172,9 +172,10 @@ namespace LorroMex.PlatformHelper
   				StreamWriter streamWriter = null;
   				// The file is opened in append mode, so each call adds one line and earlier
   				// content is kept.
-  				streamWriter = new StreamWriter(filePath, true, Encoding.Default);
-  				streamWriter.WriteLine(message);
-  				streamWriter.Close();
+  				using (streamWriter = new StreamWriter(filePath, true, Encoding.Default))
+  				{
+  					streamWriter.WriteLine(message);
+  				}
         }
   			catch (Exception exception)
   			{
