@@ -93,9 +93,7 @@ namespace LorroMex.PlatformHelper
       if (path.StartsWith("/"))
         path = path.Substring(1);
 
-      string s = string.Format("'{0}' / Szene: {1}", path, Application.loadedLevelName);
-
-      return s;
+      return string.Format("'{0}' / Szene: {1}", path, Application.loadedLevelName);
     }
 
     public string GetAppStateInfo()
@@ -120,19 +118,16 @@ namespace LorroMex.PlatformHelper
 
     public string GetMemInfo()
     {
-      string s = string.Format("{0} / {1} / ID: {2}, {3} ({4} Kerne), {5} MB", SystemInfo.deviceModel, SystemInfo.deviceType,
+      return string.Format("{0} / {1} / ID: {2}, {3} ({4} Kerne), {5} MB", SystemInfo.deviceModel, SystemInfo.deviceType,
         SystemInfo.deviceUniqueIdentifier.WeakChecksum(),
         SystemInfo.processorType, SystemInfo.processorCount,
         SystemInfo.systemMemorySize);
-      return s;
     }
     
     public string GetOsVersionInfo()
     {
-      string s = string.Format("{0} ({1}), Unity: {2}, {3}", SystemInfo.operatingSystem, Application.platform,
+      return string.Format("{0} ({1}), Unity: {2}, {3}", SystemInfo.operatingSystem, Application.platform,
         Application.unityVersion, Application.systemLanguage);
-
-      return s;
     }
   }
 
