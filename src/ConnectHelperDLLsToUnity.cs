@@ -164,10 +164,9 @@ namespace LorroMex.PlatformHelper
         try
         {
           // Logfile schreiben
-  				StreamWriter streamWriter = null;
   				// The file is opened in append mode, so each call adds one line and earlier
   				// content is kept.
-  				using (streamWriter = new StreamWriter(filePath, true, Encoding.Default))
+  				using (StreamWriter streamWriter = new StreamWriter(filePath, true, Encoding.Default))
   				{
   					streamWriter.WriteLine(message);
   				}
